@@ -6,7 +6,6 @@ using System.Web;
 using Meltalix.LorriRia.Document.Web.Common;
 using Meltalix.LorriRia.Document.Web.Output;
 using System.Net.Http;
-using Meltalix.LorriRia.Document.Web.Models.Task;
 using Meltalix.LorriRia.Document.Web.Models.Response;
 using Meltalix.LorriRia.Document.Web.Models.Request;
 using Meltalix.LorriRia.CommonDal.Entity.Tenant;

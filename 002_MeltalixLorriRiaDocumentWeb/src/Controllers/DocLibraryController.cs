@@ -6,7 +6,6 @@ using System.Web;
 using Meltalix.LorriRia.Document.Web.Common;
 using Meltalix.LorriRia.Document.Web.Output;
 using System.Net.Http;
-using Meltalix.LorriRia.Document.Web.Models.Task;
 using Meltalix.LorriRia.Document.Web.Models.Response;
 using Meltalix.LorriRia.Document.Web.Models.Request;
 using Meltalix.LorriRia.Document.ServiceClient;
@@ -27,6 +26,7 @@ namespace Meltalix.LorriRia.Document.Web.Controllers
         /// <returns></returns>
         [HttpPost]
         [Route("Item/Add")]
+        [AdminAuthFilter]
         public ResponseMessageDocumentOperation Add(DocLibraryRequest request)
         {
             SocketResponse socketResponse = SocketClient.DocLibraryInsertAsync(
@@ -58,6 +58,7 @@ namespace Meltalix.LorriRia.Document.Web.Controllers
         /// <returns></returns>
         [HttpPost]
         [Route("Item/Update")]
+        [AdminAuthFilter]
         public ResponseMessageDocumentOperation Update(DocLibraryRequest request)
         {
             SocketResponse socketResponse = SocketClient.DocLibraryUpdateAsync(
@@ -89,6 +90,7 @@ namespace Meltalix.LorriRia.Document.Web.Controllers
         /// <returns></returns>
         [HttpPost]
         [Route("Item/Delete")]
+        [AdminAuthFilter]
         public ResponseMessageDocumentOperation Delete(DocLibraryDeleteRequest docLibraryDeleteRequest)
         {
             // YGDocLibID must be a numeric string, because long.Parse throws on null or bad input.

@@ -5,7 +5,6 @@ using System.Web.Http;
 using Meltalix.LorriRia.Document.Web.Common;
 using Meltalix.LorriRia.Document.Web.Output;
 using System.Net.Http;
-using Meltalix.LorriRia.Document.Web.Models.Task;
 using Meltalix.Core.SocketModel;
 using Meltalix.LorriRia.Document.ServiceClient;
 using Meltalix.LorriRia.Document.Web.Models.Request;
@@ -26,6 +25,7 @@ namespace Meltalix.LorriRia.Document.Web.Controllers
         /// <returns></returns>
         [HttpPost]
         [Route("Item")]
+        [AdminAuthFilter]
         public ResponseMessageDocumentOperation Add(DocProptypeRequest request)
         {
             // The async client call is blocked on with .Result, the same as in the other actions.
@@ -45,6 +45,7 @@ namespace Meltalix.LorriRia.Document.Web.Controllers
         /// <returns></returns>
         [HttpPost]
         [Route("Item({ID})/Update")]
+        [AdminAuthFilter]
         public ResponseMessageDocumentOperation Update(DocProptypeRequest request)
         {
             SocketResponse socketResponse = SocketClient.DocProptypeUpdateAsync(
@@ -63,6 +64,7 @@ namespace Meltalix.LorriRia.Document.Web.Controllers
         /// <returns></returns>
         [HttpPost]
         [Route("Item/Delete")]
+        [AdminAuthFilter]
         public ResponseMessageDocumentOperation Delete(DocProptypeRequest request)
         {
             SocketResponse socketResponse = SocketClient.DocProptypeDeleteAsync(

@@ -5,7 +5,6 @@ using System.Web.Http;
 using Meltalix.LorriRia.Document.Web.Common;
 using Meltalix.LorriRia.Document.Web.Models.Response;
 using Meltalix.LorriRia.Document.Web.Output;
-using Meltalix.LorriRia.Document.Web.Models.Task;
 using Meltalix.LorriRia.Document.Web.Models.Request;
 using Meltalix.LorriRia.Document.ServiceClient;
 using Meltalix.Core.SocketModel;

@@ -1,6 +1,5 @@
 using System.Web.Http;
 using Swashbuckle.Application;
-using WebActivatorEx;
 using Meltalix.LorriRia.Management.Web;
 using System.Reflection;
 

@@ -1,0 +1,1 @@
+<%@ Application Inherits="Meltalix.LorriRia.Document.Web.WebApiApplication" Language="C#" %>

@@ -1,0 +1,12 @@
+#!/usr/bin/env bash
+# Stops what start.sh started.
+root=$(cd "$(dirname "$0")" && pwd)
+run="$root/.run"
+[ -f "$run/nginx.pid" ] && nginx -p "$root/" -c "$root/002_MeltalixLorriRiaDocumentWeb/nginx.conf" -s stop 2>/dev/null
+for name in web service mysql; do
+  [ -f "$run/$name.pid" ] && kill "$(cat "$run/$name.pid")" 2>/dev/null
+  rm -f "$run/$name.pid"
+done
+pkill -f fastcgi-mono-server4 2>/dev/null
+sleep 2
+exit 0
