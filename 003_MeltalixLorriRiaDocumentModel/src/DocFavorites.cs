@@ -18,7 +18,7 @@ namespace Meltalix.LorriRia.Document.Model
         [System.Runtime.Serialization.DataMember]
         public DateTime OperationTime { get; set; }
         //关注文档
-        public int YGDocID { get; set; }
+        public long YGDocID { get; set; }
         public string YGDocLibGUID { get; set; }
         public string YGDocName { get; set; }
         public string YGDocDesc { get; set; }

@@ -38,8 +38,6 @@ namespace Meltalix.LorriRia.Document.Service.Persistence.Dal
         /// <returns></returns>
         public static DocFavorites GetFavModel(DataRow row)
         {
-            // YGDocID is read as an int here, although the document IDs generated elsewhere are
-            // long.
             return new DocFavorites
             {
                 ID = GetLong(row, "ID"),
@@ -47,7 +45,7 @@ namespace Meltalix.LorriRia.Document.Service.Persistence.Dal
                 UserName = GetString(row, "UserName"),
                 OperationTime = GetDateTime(row, "OperationTime"),
 
-                YGDocID = GetInt(row, "YGDocID"),
+                YGDocID = GetLong(row, "YGDocID"),
                 YGDocSPGUID = GetString(row, "YGDocSPGUID"),
                 YGDocLibGUID = GetString(row, "YGDocLibGUID"),
                 YGDocName = GetString(row, "YGDocName"),
