@@ -20,7 +20,7 @@ namespace Swashbuckle.Application
         {
             var docs = new SwaggerDocsConfig();
             configure(docs);
-            config.Routes.MapHttpRoute("swagger_docs", "swagger/docs/{apiVersion}", null, null, new SwaggerDocsHandler(config, docs));
+            config.Routes.MapHttpRoute("swagger_docs", "swagger/docs/{apiVersion}", null, null, new SwaggerHandler(request => docs.Docs(config, request)));
             return new SwaggerEnabledConfiguration(config, docs);
         }
     }
@@ -37,7 +37,7 @@ namespace Swashbuckle.Application
         }
 
         /// <summary>The Swagger 2.0 document of every action the ApiExplorer describes.</summary>
-        public JObject Build(HttpConfiguration config, HttpRequestMessage request)
+        private JObject Build(HttpConfiguration config, HttpRequestMessage request)
         {
             var paths = new JObject();
             foreach (ApiDescription api in config.Services.GetApiExplorer().ApiDescriptions)
@@ -62,6 +62,34 @@ namespace Swashbuckle.Application
                 ["schemes"] = new JArray(request.RequestUri.Scheme),
                 ["paths"] = paths
             };
+        }
+
+        /// <summary>The document, for the version this configuration describes.</summary>
+        public HttpResponseMessage Docs(HttpConfiguration config, HttpRequestMessage request)
+        {
+            if (!string.Equals(request.GetRouteData().Values["apiVersion"] as string, Version, StringComparison.Ordinal))
+            {
+                return request.CreateResponse(HttpStatusCode.NotFound);
+            }
+            return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(Build(config, request).ToString(), Encoding.UTF8, "application/json") };
+        }
+
+        /// <summary>A plain page listing the document's operations.</summary>
+        public HttpResponseMessage Ui(HttpConfiguration config, HttpRequestMessage request)
+        {
+            var html = new StringBuilder();
+            html.Append("<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>").Append(WebUtility.HtmlEncode(Title)).Append("</title></head><body>");
+            html.Append("<h1>").Append(WebUtility.HtmlEncode(Title)).Append(" ").Append(WebUtility.HtmlEncode(Version)).Append("</h1>");
+            html.Append("<p><a href=\"../docs/").Append(WebUtility.HtmlEncode(Version)).Append("\">Swagger 2.0 document</a></p><ul>");
+            foreach (JProperty path in ((JObject)Build(config, request)["paths"]).Properties())
+            {
+                foreach (JProperty operation in ((JObject)path.Value).Properties())
+                {
+                    html.Append("<li><b>").Append(operation.Name.ToUpperInvariant()).Append("</b> ").Append(WebUtility.HtmlEncode(path.Name)).Append("</li>");
+                }
+            }
+            html.Append("</ul></body></html>");
+            return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(html.ToString(), Encoding.UTF8, "text/html") };
         }
 
         private static JObject Parameter(ApiParameterDescription parameter)
@@ -93,61 +121,23 @@ namespace Swashbuckle.Application
         public void EnableSwaggerUi(Action<SwaggerUiConfig> configure)
         {
             configure(new SwaggerUiConfig());
-            config.Routes.MapHttpRoute("swagger_ui", "swagger/ui/index", null, null, new SwaggerUiHandler(config, docs));
+            config.Routes.MapHttpRoute("swagger_ui", "swagger/ui/index", null, null, new SwaggerHandler(request => docs.Ui(config, request)));
         }
     }
 
-    internal class SwaggerDocsHandler : HttpMessageHandler
+    /// <summary>Answers a swagger route with the reply its function makes.</summary>
+    internal class SwaggerHandler : HttpMessageHandler
     {
-        private readonly HttpConfiguration config;
-        private readonly SwaggerDocsConfig docs;
+        private readonly Func<HttpRequestMessage, HttpResponseMessage> respond;
 
-        public SwaggerDocsHandler(HttpConfiguration config, SwaggerDocsConfig docs)
+        public SwaggerHandler(Func<HttpRequestMessage, HttpResponseMessage> respond)
         {
-            this.config = config;
-            this.docs = docs;
+            this.respond = respond;
         }
 
         protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
         {
-            var routeData = request.GetRouteData();
-            if (!string.Equals(routeData.Values["apiVersion"] as string, docs.Version, StringComparison.Ordinal))
-            {
-                return Task.FromResult(request.CreateResponse(HttpStatusCode.NotFound));
-            }
-            var content = new StringContent(docs.Build(config, request).ToString(), Encoding.UTF8, "application/json");
-            return Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = content });
-        }
-    }
-
-    internal class SwaggerUiHandler : HttpMessageHandler
-    {
-        private readonly HttpConfiguration config;
-        private readonly SwaggerDocsConfig docs;
-
-        public SwaggerUiHandler(HttpConfiguration config, SwaggerDocsConfig docs)
-        {
-            this.config = config;
-            this.docs = docs;
-        }
-
-        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-        {
-            JObject document = docs.Build(config, request);
-            var html = new StringBuilder();
-            html.Append("<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>").Append(WebUtility.HtmlEncode(docs.Title)).Append("</title></head><body>");
-            html.Append("<h1>").Append(WebUtility.HtmlEncode(docs.Title)).Append(" ").Append(WebUtility.HtmlEncode(docs.Version)).Append("</h1>");
-            html.Append("<p><a href=\"../docs/").Append(WebUtility.HtmlEncode(docs.Version)).Append("\">Swagger 2.0 document</a></p><ul>");
-            foreach (JProperty path in ((JObject)document["paths"]).Properties())
-            {
-                foreach (JProperty operation in ((JObject)path.Value).Properties())
-                {
-                    html.Append("<li><b>").Append(operation.Name.ToUpperInvariant()).Append("</b> ").Append(WebUtility.HtmlEncode(path.Name)).Append("</li>");
-                }
-            }
-            html.Append("</ul></body></html>");
-            var content = new StringContent(html.ToString(), Encoding.UTF8, "text/html");
-            return Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = content });
+            return Task.FromResult(respond(request));
         }
     }
 }

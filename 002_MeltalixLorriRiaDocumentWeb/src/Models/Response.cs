@@ -3,15 +3,14 @@ using System.Collections.Generic;
 
 namespace Meltalix.LorriRia.Document.Web.Models.Response
 {
-    /// <summary>A recycle-bin row; CreatedBy and DeletedBy come as user IDs and are shown by name.</summary>
-    public class DocInfoDeletedSelectResponse
+    /// <summary>A document row of a page, with the page's total in DataCount.</summary>
+    public class DocInfoPageRowResponse
     {
         public string YGDocID { get; set; }
         public string YGDocName { get; set; }
-        public string CreatBy { get; set; }
-        public string CreatedBy { get; set; }
-        public DateTime Created { get; set; }
         public string YGDocURL { get; set; }
+        public string CreatBy { get; set; }
+        public DateTime Created { get; set; }
         public string DeletedBy { get; set; }
         public DateTime? Deleted { get; set; }
         public string RecycleBinItemID { get; set; }
@@ -21,22 +20,16 @@ namespace Meltalix.LorriRia.Document.Web.Models.Response
         public string DataCount { get; set; }
     }
 
-    /// <summary>An uploaded document; CreateBy comes as a user ID and is shown by name.</summary>
-    public class DocInfoUpLoadSelectResponse
+    /// <summary>A recycle-bin row; CreatedBy and DeletedBy come as user IDs and are shown by name.</summary>
+    public class DocInfoDeletedSelectResponse : DocInfoPageRowResponse
     {
-        public string YGDocID { get; set; }
-        public string YGDocName { get; set; }
-        public string YGDocURL { get; set; }
-        public string CreatBy { get; set; }
+        public string CreatedBy { get; set; }
+    }
+
+    /// <summary>An uploaded document; CreateBy comes as a user ID and is shown by name.</summary>
+    public class DocInfoUpLoadSelectResponse : DocInfoPageRowResponse
+    {
         public string CreateBy { get; set; }
-        public DateTime Created { get; set; }
-        public string DeletedBy { get; set; }
-        public DateTime? Deleted { get; set; }
-        public string RecycleBinItemID { get; set; }
-        public string YGDocSPGUID { get; set; }
-        public string SiteURL { get; set; }
-        public string YGLibSPGUID { get; set; }
-        public string DataCount { get; set; }
         public string YGDocSize { get; set; }
     }
 
