@@ -47,4 +47,10 @@ nginx -p "$root/" -c "$root/002_MeltalixLorriRiaDocumentWeb/nginx.conf"
 wait_port "$web_port" 30
 # The first request starts the web application.
 curl -s -o /dev/null --max-time 300 "http://127.0.0.1:$web_port/swagger/docs/v1" || true
+# The addresses, for the tests (test.sh reads them).
+cat > "$run/addresses.env" <<ADDRESSES
+export LORRIRIA_WEB_URL="http://127.0.0.1:$web_port/"
+export LORRIRIA_SERVICE="127.0.0.1:$service_port"
+export LORRIRIA_DB="$(echo "$connection" | cut -d'"' -f2)"
+ADDRESSES
 echo "LorriRia document web front: http://127.0.0.1:$web_port/"

@@ -66,7 +66,7 @@ namespace Meltalix.ServiceCenter
             }
         }
 
-        public SocketResponse Dispatch(SocketRequest request)
+        private SocketResponse Dispatch(SocketRequest request)
         {
             MethodInfo method = service.GetMethod(request.Method ?? string.Empty, BindingFlags.Public | BindingFlags.Static, null, new[] { typeof(SocketRequest) }, null);
             if (method == null || method.ReturnType != typeof(SocketResponse))
