@@ -7,6 +7,5 @@ for name in web service mysql; do
   [ -f "$run/$name.pid" ] && kill "$(cat "$run/$name.pid")" 2>/dev/null
   rm -f "$run/$name.pid"
 done
-pkill -f fastcgi-mono-server4 2>/dev/null
 sleep 2
 exit 0
