@@ -36,6 +36,7 @@ namespace Meltalix.LorriRia.Document.Model
             var info = new DocInfo_ViewModel_MyFavorites();
             // A null GUID becomes an empty string so UniqueId is never null.
             info.UniqueId = dbModel.YGDocSPGUID == null ? "" : dbModel.YGDocSPGUID;
+            info.YGDocSPGUID = dbModel.YGDocSPGUID;
             info.YGDocName = dbModel.YGDocName;
             info.YGDocURL = dbModel.YGDocURL;
             // OperationTime takes Created, not dbModel.OperationTime.

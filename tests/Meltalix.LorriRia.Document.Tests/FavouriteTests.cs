@@ -81,11 +81,14 @@ namespace Meltalix.LorriRia.Document.Tests
         }
 
         [Fact]
-        public void GetMyFavourite_WithoutPageSize_AnswersStatus1()
+        public void GetMyFavourite_TakesThePageSizeTheQueryLacksFromThePostedRequest()
         {
-            var (_, reply) = Post("YunGalaxyDocInfo/GetMyFavourite?CurrentIndex=1", new { CurrentIndex = 1, PageSize = 10 });
+            AddDocument("g-a", "a.docx");
+            Favour("g-a");
 
-            Assert.Equal(1, (int)reply["Status"]);
+            JArray page = Page("YunGalaxyDocInfo/GetMyFavourite?CurrentIndex=1", 1, 10);
+
+            Assert.Equal("g-a", (string)Assert.Single(page)["UniqueId"]);
         }
     }
 }

@@ -110,15 +110,13 @@ namespace Meltalix.LorriRia.Document.Tests
         }
 
         [Fact]
-        public void LibraryItems_WithoutItsQueryKeys_AnswersStatus1WithTheError()
+        public void LibraryItems_TakesAFilterTheQueryLacksFromThePostedRequest()
         {
             AddLibrary("Legal");
+            AddLibrary("Sales");
 
-            var (code, reply) = Post("YunGalaxyDocLibrary/Items?CurrentIndex=1&PageSize=10&YGDocLibName=");
-
-            Assert.Equal(System.Net.HttpStatusCode.OK, code);
-            Assert.Equal(1, (int)reply["Status"]);
-            Assert.False(string.IsNullOrEmpty((string)reply["Message"]));
+            Assert.Equal(new[] { "Legal", "Sales" }, Names((JArray)Ok("YunGalaxyDocLibrary/Items?CurrentIndex=1&PageSize=10&YGDocLibName=")["Data"]));
+            Assert.Equal(new[] { "Legal" }, Names((JArray)Ok("YunGalaxyDocLibrary/Items", new { CurrentIndex = 1, PageSize = 10, YGDocLibName = "Leg" })["Data"]));
         }
 
         [Fact]

@@ -36,7 +36,7 @@ namespace Meltalix.LorriRia.Document.Service.Repository
             int count = 0;
             ISheet sheet = null;
 
-            fs = new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+            fs = new FileStream(filepath, FileMode.Create, FileAccess.ReadWrite);
             if (fileName.IndexOf(".xlsx") > 0) // 2007版本
                 workbook = new XSSFWorkbook();
             else if (fileName.IndexOf(".xls") > 0) // 2003版本
@@ -117,24 +117,19 @@ namespace Meltalix.LorriRia.Document.Service.Repository
                 
                 if (sheet != null)
                 {
-                    IRow firstRow = sheet.GetRow(0);
-                    int cellCount = firstRow.LastCellNum; //一行最后一个cell的编号 即总的列数
+                    IRow firstRow = sheet.GetRow(sheet.FirstRowNum);
+                    int cellCount = firstRow == null ? 0 : firstRow.LastCellNum; //一行最后一个cell的编号 即总的列数
                     int rowCount; 
 
                     if (isFirstRowColumn)
                     {
-                        for (int i = firstRow.FirstCellNum; i < cellCount; ++i)
+                        //每个单元格编号各一列，空白的表头取默认列名
+                        for (int i = 0; i < cellCount; ++i)
                         {
                             ICell cell = firstRow.GetCell(i);
-                            if (cell != null)
-                            {
-                                string cellValue = cell.StringCellValue;
-                                if (cellValue != null)
-                                {
-                                    DataColumn column = new DataColumn(cellValue);
-                                    data.Columns.Add(column);
-                                }
-                            }
+                            string cellValue = cell == null ? null : cell.ToString();
+                            DataColumn column = new DataColumn(cellValue);
+                            data.Columns.Add(column);
                         }
                         startRow = sheet.FirstRowNum + 1;
                     }

@@ -112,16 +112,16 @@ namespace Meltalix.LorriRia.Document.Web.Controllers
         [Route("Items")]
         public ResponseMessageDocumentList<List<DocLibrarySelectResponse>> GetItems(DocLibraryGetItemsRequest request)
         {
-            DocLibraryGetItemsRequest _docLibraryGetItemsRequest = new DocLibraryGetItemsRequest();
-            // Every filter value is read from the query string. If any of the four keys is
-            // missing, ToString on null throws before the call is made.
-            _docLibraryGetItemsRequest.CurrentIndex = Convert.ToInt32(HttpContext.Current.Request.QueryString["CurrentIndex"].ToString());
+            DocLibraryGetItemsRequest _docLibraryGetItemsRequest = request ?? new DocLibraryGetItemsRequest();
+            // Every filter value is read from the query string; a key the query lacks keeps the
+            // posted value, and a filter given in neither is empty.
+            _docLibraryGetItemsRequest.CurrentIndex = Convert.ToInt32(HttpContext.Current.Request.QueryString["CurrentIndex"] ?? _docLibraryGetItemsRequest.CurrentIndex.ToString());
 
-            _docLibraryGetItemsRequest.PageSize = Convert.ToInt32(HttpContext.Current.Request.QueryString["PageSize"].ToString());
+            _docLibraryGetItemsRequest.PageSize = Convert.ToInt32(HttpContext.Current.Request.QueryString["PageSize"] ?? _docLibraryGetItemsRequest.PageSize.ToString());
 
-            _docLibraryGetItemsRequest.YGDocPropID = HttpContext.Current.Request.QueryString["YGDocPropID"].ToString();
+            _docLibraryGetItemsRequest.YGDocPropID = HttpContext.Current.Request.QueryString["YGDocPropID"] ?? _docLibraryGetItemsRequest.YGDocPropID ?? string.Empty;
 
-            _docLibraryGetItemsRequest.YGDocLibName = HttpContext.Current.Request.QueryString["YGDocLibName"].ToString();
+            _docLibraryGetItemsRequest.YGDocLibName = HttpContext.Current.Request.QueryString["YGDocLibName"] ?? _docLibraryGetItemsRequest.YGDocLibName ?? string.Empty;
 
             SocketResponse socketResponse = SocketClient.DocLibraryGetItemsAsync(
                      TenantID,

@@ -100,13 +100,12 @@ namespace Meltalix.LorriRia.Document.Web.Controllers
         [Route("YunGalaxyDocInfo/GetMyFavourite")]
         public ResponseMessageDocumentList<List<DocInfo_ViewModel_MyFavorites>> GetMyFavourite(MyFavRequest request)
         {
-            MyFavRequest _myFavRequest = new MyFavRequest();
-            // The paging values come from the query string and not from the bound body. A missing
-            // key makes ToString throw, and a non-numeric value makes Convert throw a
-            // FormatException.
-            _myFavRequest.CurrentIndex = Convert.ToInt32(HttpContext.Current.Request.QueryString["CurrentIndex"].ToString());
+            MyFavRequest _myFavRequest = request ?? new MyFavRequest();
+            // The paging values come from the query string; a key the query lacks keeps the posted
+            // value. A non-numeric value makes Convert throw a FormatException.
+            _myFavRequest.CurrentIndex = Convert.ToInt32(HttpContext.Current.Request.QueryString["CurrentIndex"] ?? _myFavRequest.CurrentIndex.ToString());
 
-            _myFavRequest.PageSize = Convert.ToInt32(HttpContext.Current.Request.QueryString["PageSize"].ToString());
+            _myFavRequest.PageSize = Convert.ToInt32(HttpContext.Current.Request.QueryString["PageSize"] ?? _myFavRequest.PageSize.ToString());
 
             SocketResponse socketResponse = SocketClient.DocFavGetMyFav(
                 TenantID,

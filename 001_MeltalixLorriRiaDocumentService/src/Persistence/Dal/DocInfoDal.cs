@@ -45,7 +45,7 @@ namespace Meltalix.LorriRia.Document.Service.Persistence.Dal
 
                 RecycleBinItemID = GetString(row, "RecycleBinItemID"),
                 YGLibSPGUID = GetString(row, "YGLibSPGUID"),
-                SiteURL = GetString(row, "YGDocID")
+                SiteURL = GetString(row, "SiteURL")
 
             };
 
