@@ -72,7 +72,7 @@ namespace Meltalix.LorriRia.Document.Service.Persistence.Dal
             };
             // Returns true only when the procedure reports at least one affected row. An unknown
             // GUID, or one that belongs to another tenant, gives false rather than an exception.
-            return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, "LorriRia_Document_DocInfo_Rename", parameters) > 0;
+            return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, Proc.DocInfo.Rename, parameters) > 0;
         }
 
 
@@ -91,7 +91,7 @@ namespace Meltalix.LorriRia.Document.Service.Persistence.Dal
                 new MySqlParameter("@_TenantID", tenantID),
                 new MySqlParameter("@_YGDocSPGUID", guid),
             };
-            return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, "LorriRia_Document_DocInfo_RestoreRecycle", parameters) > 0;
+            return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, Proc.DocInfo.RestoreRecycle, parameters) > 0;
         }
 
         /// <summary>
@@ -117,7 +117,7 @@ namespace Meltalix.LorriRia.Document.Service.Persistence.Dal
                 new MySqlParameter("@_Deleted", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"))
             };
 
-            return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, "LorriRia_Document_DocInfo_DelBySPGUID", parameters) > 0;
+            return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, Proc.DocInfo.DocDeleteGUIDS, parameters) > 0;
         }
 
         /// <summary>
@@ -136,7 +136,7 @@ namespace Meltalix.LorriRia.Document.Service.Persistence.Dal
                 new MySqlParameter("@_TenantID", TenantID)
             };
 
-            return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, "LorriRia_Document_DocInfo_DelRecycle", parameters) > 0;
+            return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, Proc.DocInfo.DocDeleteRecycle, parameters) > 0;
         }
 
         /// <summary>
@@ -155,7 +155,7 @@ namespace Meltalix.LorriRia.Document.Service.Persistence.Dal
                 new MySqlParameter("@_TenantID", TenantID)
             };
 
-            return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, "LorriRia_Document_DocInfo_EmptyRecycle", parameters) > 0;
+            return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, Proc.DocInfo.DocEmptyRecycle, parameters) > 0;
         }
 
         /// <summary>
@@ -187,7 +187,7 @@ namespace Meltalix.LorriRia.Document.Service.Persistence.Dal
 
             // Success means at least one row was written. A duplicate or a rejected insert either
             // throws or returns false, depending on the procedure.
-            return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, "LorriRia_Document_DocInfo_Insert", parameters) > 0;
+            return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, Proc.DocInfo.DocInsert, parameters) > 0;
         }
     }
 }

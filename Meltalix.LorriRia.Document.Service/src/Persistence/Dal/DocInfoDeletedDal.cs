@@ -62,7 +62,7 @@ namespace Meltalix.LorriRia.Document.Service.Persistence.Dal
             // Reads use the read connection, so a row deleted just before may not show yet if that
             // connection lags. Only the first result table is mapped, and no rows gives an empty
             // list.
-            DataSet ds = MeltalixMySqlHelper.GetDataSet(ConnectionManager.GetReadDBConn(), CommandType.StoredProcedure, "LorriRia_Document_MyDeleted_Select", parameters);
+            DataSet ds = MeltalixMySqlHelper.GetDataSet(ConnectionManager.GetReadDBConn(), CommandType.StoredProcedure, Proc.DocInfo.LorriRia_Document_MyDeleted_Select, parameters);
 
             foreach (DataRow row in ds.Tables[0].Rows)
             {

@@ -62,7 +62,7 @@ namespace Meltalix.LorriRia.Document.Service.Persistence.Dal
 
 			// Paging and tenant filtering work the same way as in the deleted-documents list. Only
 			// the first result table is read, and no rows gives an empty list.
-			DataSet ds = MeltalixMySqlHelper.GetDataSet(ConnectionManager.GetReadDBConn(), CommandType.StoredProcedure, "LorriRia_Document_MyUpload_Select", parameters);
+			DataSet ds = MeltalixMySqlHelper.GetDataSet(ConnectionManager.GetReadDBConn(), CommandType.StoredProcedure, Proc.DocInfo.LorriRia_Document_MyUpload_Select, parameters);
 
 			foreach (DataRow row in ds.Tables[0].Rows)
 			{

@@ -82,7 +82,7 @@ namespace Meltalix.LorriRia.Document.Service.Persistence.Dal
 				new MySqlParameter("@_IsIcon",model.IsIcon)
 			};
 
-			return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, "LorriRia_Document_DocLibrary_Insert", parameters) > 0;
+			return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, Proc.DocLibrary.LorriRia_Document_DocLibrary_Insert, parameters) > 0;
 		}
 
 		/// <summary>
@@ -99,7 +99,7 @@ namespace Meltalix.LorriRia.Document.Service.Persistence.Dal
 
 			// Only the library ID is sent. Owner rows are removed separately by
 			// DocLibraryOwnerDal.Delete, so a caller deleting a library must call both.
-			return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, "LorriRia_Document_DocLibrary_Delete", parameters) > 0;
+			return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, Proc.DocLibrary.LorriRia_Document_DocLibrary_Delete, parameters) > 0;
 		}
 
 		/// <summary>
@@ -127,7 +127,7 @@ namespace Meltalix.LorriRia.Document.Service.Persistence.Dal
 			};
 
 			// Only the first table is mapped, and an empty result gives an empty list.
-			DataSet set=MeltalixMySqlHelper.GetDataSet(ConnectionManager.GetReadDBConn(), CommandType.StoredProcedure, "LorriRia_Document_DocLibrary_GetByPage", parameters);
+			DataSet set=MeltalixMySqlHelper.GetDataSet(ConnectionManager.GetReadDBConn(), CommandType.StoredProcedure, Proc.DocLibrary.LorriRia_Document_DocLibrary_GetByPage, parameters);
 
 			foreach (DataRow row in set.Tables[0].Rows)
 			{
@@ -154,7 +154,7 @@ namespace Meltalix.LorriRia.Document.Service.Persistence.Dal
 				new MySqlParameter("@_YGDocLibID", YGDocLibID)
 			};
 
-			DataSet set = MeltalixMySqlHelper.GetDataSet(ConnectionManager.GetReadDBConn(), CommandType.StoredProcedure, "LorriRia_Document_DocLibrary_GetItem", parameters);
+			DataSet set = MeltalixMySqlHelper.GetDataSet(ConnectionManager.GetReadDBConn(), CommandType.StoredProcedure, Proc.DocLibrary.LorriRia_Document_DocLibrary_GetItem, parameters);
 
 			foreach (DataRow row in set.Tables[0].Rows)
 			{

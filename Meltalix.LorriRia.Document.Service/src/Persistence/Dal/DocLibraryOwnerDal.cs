@@ -47,7 +47,7 @@ namespace Meltalix.LorriRia.Document.Service.Persistence.Dal
             };
 
             // Success means at least one row was inserted.
-            return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, "LorriRia_Document_DocLibraryOwner_Insert", parameters) > 0;
+            return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, Proc.DocLibrary.LorriRia_Document_DocLibraryOwner_Insert, parameters) > 0;
         }
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace Meltalix.LorriRia.Document.Service.Persistence.Dal
 
             // Removes owners by library ID alone. It returns false when the library had no owners,
             // which is not necessarily an error.
-            return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, "LorriRia_Document_DocLibraryOwner_Delete", parameters) > 0;
+            return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, Proc.DocLibrary.LorriRia_Document_DocLibraryOwner_Delete, parameters) > 0;
         }
 
         /// <summary>
@@ -83,7 +83,7 @@ namespace Meltalix.LorriRia.Document.Service.Persistence.Dal
 
             // The owner list comes from the read connection, and only the first result table is
             // used. A library with no owners gives an empty list.
-            DataSet set = MeltalixMySqlHelper.GetDataSet(ConnectionManager.GetReadDBConn(), CommandType.StoredProcedure, "LorriRia_Document_DocLibraryOwner_Select", parameters);
+            DataSet set = MeltalixMySqlHelper.GetDataSet(ConnectionManager.GetReadDBConn(), CommandType.StoredProcedure, Proc.DocLibrary.LorriRia_Document_DocLibraryOwner_Select, parameters);
 
             foreach (DataRow row in set.Tables[0].Rows)
             {

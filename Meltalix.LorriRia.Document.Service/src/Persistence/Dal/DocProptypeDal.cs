@@ -62,7 +62,7 @@ namespace Meltalix.LorriRia.Document.Service.Persistence.Dal
             // Returns true only when the procedure reports at least one affected row, so an insert
             // that the procedure skips yields false rather than an exception; writes go to the
             // write connection.
-            return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, "LorriRia_Document_DocProptype_Insert", parameters) > 0;
+            return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, Proc.DocProptype.LorriRia_Document_DocProptype_Insert, parameters) > 0;
 		}	
 
 		/// <summary>
@@ -80,7 +80,7 @@ namespace Meltalix.LorriRia.Document.Service.Persistence.Dal
 			};
             // Deletes by ID alone, with no tenant parameter; returns false when no row matched,
             // for example an ID already deleted.
-            return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, "LorriRia_Document_DocProptype_Delete", parameters) > 0;
+            return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, Proc.DocProptype.LorriRia_Document_DocProptype_Delete, parameters) > 0;
 		}
 			
 		/// <summary>
@@ -98,7 +98,7 @@ namespace Meltalix.LorriRia.Document.Service.Persistence.Dal
 			};
             // True when the select procedure returns at least one row for this ID, so it acts as
             // an existence check rather than loading the record; the read connection is used.
-            return MeltalixMySqlHelper.GetDataSet(ConnectionManager.GetReadDBConn(), CommandType.StoredProcedure, "LorriRia_Document_DocProptype_Select", parameters).Tables[0].Rows.Count > 0;
+            return MeltalixMySqlHelper.GetDataSet(ConnectionManager.GetReadDBConn(), CommandType.StoredProcedure, Proc.DocProptype.LorriRia_Document_DocProptype_Select, parameters).Tables[0].Rows.Count > 0;
 		}			
 
 		/// <summary>
@@ -113,7 +113,7 @@ namespace Meltalix.LorriRia.Document.Service.Persistence.Dal
 			{
 				new MySqlParameter("@_YGDocPropID",YGDocPropID)
 			};
-            DataSet ds = MeltalixMySqlHelper.GetDataSet(ConnectionManager.GetReadDBConn(), CommandType.StoredProcedure, "LorriRia_Document_DocProptype_Select", parameters);
+            DataSet ds = MeltalixMySqlHelper.GetDataSet(ConnectionManager.GetReadDBConn(), CommandType.StoredProcedure, Proc.DocProptype.LorriRia_Document_DocProptype_Select, parameters);
 			// Only the first result table is read; an ID with no match gives an empty list, never
 			// null.
 			foreach (DataRow row in ds.Tables[0].Rows)
@@ -136,7 +136,7 @@ namespace Meltalix.LorriRia.Document.Service.Persistence.Dal
                 new MySqlParameter("@_TenantID", TenantID)
             };
             // Lists every property type for one tenant; an empty list means the tenant has none.
-            DataSet ds = MeltalixMySqlHelper.GetDataSet(ConnectionManager.GetReadDBConn(), CommandType.StoredProcedure, "LorriRia_Document_DocProptype_SelectAll", parameters);
+            DataSet ds = MeltalixMySqlHelper.GetDataSet(ConnectionManager.GetReadDBConn(), CommandType.StoredProcedure, Proc.DocProptype.LorriRia_Document_DocProptype_SelectAll, parameters);
             foreach (DataRow row in ds.Tables[0].Rows)
             {
                 DocProptypeList.Add(GetModel(row));
