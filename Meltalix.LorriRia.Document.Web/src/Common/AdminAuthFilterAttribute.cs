@@ -1,3 +1,4 @@
+using Meltalix.LorriRia.Document.Model.Enum;
 using Meltalix.LorriRia.Document.Web.Output;
 using System.Net;
 using System.Net.Http;
@@ -25,14 +26,14 @@ namespace Meltalix.LorriRia.Document.Web.Common
 				if (!context.CurrentUserInfo.IsAdmin && !Meltalix.LorriRia.Identity.DefaultContext.GetIdentityService(context).HasModuleAuthority(context.CurrentUserInfo.AccountID, ContextHelper.AppKey, true))
 				{
 					// Setting Response cuts the request short, so the action never runs.
-					actionContext.Response = actionContext.Request.CreateResponse(HttpStatusCode.Unauthorized, new ResponseMessage<string> { Status = 401, Message = "no admin access" });
+					actionContext.Response = actionContext.Request.CreateResponse(HttpStatusCode.Unauthorized, new ResponseMessage<string> { Status = (int)ResponseStatusCodeEnum.AccessDenied, Message = "no admin access" });
 				}
 			}
 			catch (AuthorizeException ex)
 			{
 				// Only an AuthorizeException becomes a 401, and other exceptions go on to the
 				// global handler.
-				actionContext.Response = actionContext.Request.CreateResponse(HttpStatusCode.Unauthorized, new ResponseMessage<string> { Status = 401, Message = ex.Message });
+				actionContext.Response = actionContext.Request.CreateResponse(HttpStatusCode.Unauthorized, new ResponseMessage<string> { Status = (int)ResponseStatusCodeEnum.AccessDenied, Message = ex.Message });
 			}
 		}
 	}

@@ -1,3 +1,4 @@
+using Meltalix.LorriRia.Document.Model.Enum;
 using Meltalix.LorriRia.Document.Web.Output;
 using System;
 using System.Net;
@@ -20,17 +21,17 @@ namespace Meltalix.LorriRia.Document.Web.Common
 			{
 				// Authorisation failures send HTTP 401 with body status 402, which differs from
 				// the 401 used by the admin filter.
-				context.Result = new ResponseMessageResult(context.Request.CreateResponse(HttpStatusCode.Unauthorized, new ResponseMessage<string> { Status = 402, Message = context.Exception.Message }));
+				context.Result = new ResponseMessageResult(context.Request.CreateResponse(HttpStatusCode.Unauthorized, new ResponseMessage<string> { Status = (int)ResponseStatusCodeEnum.InvalidToken, Message = context.Exception.Message }));
 			}
 			else if (context.Exception is InvalidOperationException && context.Exception.InnerException != null && context.Exception.InnerException is AuthorizeException)
 			{
-				context.Result = new ResponseMessageResult(context.Request.CreateResponse(HttpStatusCode.Unauthorized, new ResponseMessage<string> { Status = 402, Message = context.Exception.InnerException.Message }));
+				context.Result = new ResponseMessageResult(context.Request.CreateResponse(HttpStatusCode.Unauthorized, new ResponseMessage<string> { Status = (int)ResponseStatusCodeEnum.InvalidToken, Message = context.Exception.InnerException.Message }));
 			}
 			else
 			{
 				// All other exceptions are sent as HTTP 200 with body status 1, so clients must
 				// check Status and not the HTTP code.
-				context.Result = new ResponseMessageResult(context.Request.CreateResponse(HttpStatusCode.OK, new ResponseMessage<string> { Status = 1, Message = context.Exception.Message }));
+				context.Result = new ResponseMessageResult(context.Request.CreateResponse(HttpStatusCode.OK, new ResponseMessage<string> { Status = (int)ResponseStatusCodeEnum.ServerError, Message = context.Exception.Message }));
 			}
 		}
 	}

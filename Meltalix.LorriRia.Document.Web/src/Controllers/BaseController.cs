@@ -1,5 +1,6 @@
 using System.Web.Http;
 using Meltalix.LorriRia.Context;
+using Meltalix.LorriRia.Document.Model.Enum;
 using Meltalix.LorriRia.Document.Web.Common;
 using Meltalix.LorriRia.Document.Web.Output;
 
@@ -24,12 +25,12 @@ namespace Meltalix.LorriRia.Document.Web.Controllers
 
         protected ResponseMessageDocumentOperation GetResult(string message, bool isSuccess)
         {
-            return new ResponseMessageDocumentOperation { Status = isSuccess ? 0 : 1, Message = message };
+            return new ResponseMessageDocumentOperation { Status = isSuccess ? (int)ResponseStatusCodeEnum.Sucess : (int)ResponseStatusCodeEnum.ServerError, Message = message };
         }
 
         protected ResponseMessageDocumentList<T> GetResult<T>(T data, string total, string message, bool isSuccess)
         {
-            return new ResponseMessageDocumentList<T> { Status = isSuccess ? 0 : 1, Message = message, Data = data, Total = total };
+            return new ResponseMessageDocumentList<T> { Status = isSuccess ? (int)ResponseStatusCodeEnum.Sucess : (int)ResponseStatusCodeEnum.ServerError, Message = message, Data = data, Total = total };
         }
     }
 }
