@@ -67,7 +67,7 @@ namespace Meltalix.LorriRia.Document.Service
                 var paramData = request.ParseData<Dictionary<string, object>>();
                 var TenantID = ObjectBase.Convert2Int64(paramData.GetValueByKey("TenantID"));
                 var YGDocSPGUIDS = paramData.GetValueByKey("YGDocSPGUIDS").ToString();
-                var context = SocketInitContext(paramData);
+                SocketInitContext(paramData);
                 
                 return SocketResponse.SuccessResponse(DocFavoritesBLL.FavStatusBySPID(TenantID, YGDocSPGUIDS));
             }
@@ -205,9 +205,9 @@ namespace Meltalix.LorriRia.Document.Service
             {
                 var paramData = request.ParseData<Dictionary<string, object>>();
                 var context = SocketInitContext(paramData);
-                var YGDoclibGUID = paramData.GetValueByKey("RecycleBinItemID").ToString();
+                var RecycleBinItemID = paramData.GetValueByKey("RecycleBinItemID").ToString();
                 var YGDocSPGUID = paramData.GetValueByKey("YGDocSPGUID").ToString();
-                return SocketResponse.SuccessResponse(DocInfoBLL.DocDeleteGUIDS(context.TenantID, context.UserID, YGDocSPGUID, YGDoclibGUID));
+                return SocketResponse.SuccessResponse(DocInfoBLL.DocDeleteGUIDS(context.TenantID, context.UserID, YGDocSPGUID, RecycleBinItemID));
             }
             catch (Exception ex)
             {
@@ -325,7 +325,7 @@ namespace Meltalix.LorriRia.Document.Service
             try
             {
                 var paramData = request.ParseData<Dictionary<string, object>>();
-                var context = SocketInitContext(paramData);
+                SocketInitContext(paramData);
                 var YGDocLibID = ObjectBase.Convert2Int64(paramData.GetValueByKey("YGDocLibID"));
                 return SocketResponse.SuccessResponse(DocLibraryBLL.Delete(YGDocLibID));
             }
@@ -345,7 +345,7 @@ namespace Meltalix.LorriRia.Document.Service
             try
             {
                 var paramData = request.ParseData<Dictionary<string, object>>();
-                var context = SocketInitContext(paramData);
+                SocketInitContext(paramData);
                 var CurrentIndex = ObjectBase.Convert2Int64(paramData.GetValueByKey("CurrentIndex"));
                 var PageSize = ObjectBase.Convert2Int64(paramData.GetValueByKey("PageSize"));
                 var YGDocPropID = paramData.GetValueByKey("YGDocPropID").ToString();
@@ -369,7 +369,7 @@ namespace Meltalix.LorriRia.Document.Service
             try
             {
                 var paramData = request.ParseData<Dictionary<string, object>>();
-                var context = SocketInitContext(paramData);
+                SocketInitContext(paramData);
                 var YGDocLibID = ObjectBase.Convert2Int64(paramData.GetValueByKey("YGDocLibID"));
                 return SocketResponse.SuccessResponse(DocLibraryBLL.GetItem(YGDocLibID));
             }
@@ -392,7 +392,7 @@ namespace Meltalix.LorriRia.Document.Service
             try
             {
                 var paramData = request.ParseData<DocLibraryOwner>();
-                var context = SocketInitContext(paramData);
+                SocketInitContext(paramData);
                 return SocketResponse.SuccessResponse(DocLibraryOwnerDal.Insert(paramData));
             }
             catch (Exception ex)
@@ -411,7 +411,7 @@ namespace Meltalix.LorriRia.Document.Service
             try
             {
                 var paramData = request.ParseData<DocLibraryOwner>();
-                var context = SocketInitContext(paramData);
+                SocketInitContext(paramData);
                 return SocketResponse.SuccessResponse(DocLibraryOwnerDal.Delete(paramData.YGDocLibID));
             }
             catch (Exception ex)
@@ -471,7 +471,7 @@ namespace Meltalix.LorriRia.Document.Service
             try
             {
                 var paramData = request.ParseData<Dictionary<string, object>>();
-                var context = SocketInitContext(paramData);
+                SocketInitContext(paramData);
                 var YGDocPropID = ObjectBase.Convert2Int64(paramData.GetValueByKey("YGDocPropID"));
                 return SocketResponse.SuccessResponse(DocProptypeBLL.Delete(YGDocPropID));
             }
@@ -491,7 +491,7 @@ namespace Meltalix.LorriRia.Document.Service
             try
             {
                 var paramData = request.ParseData<Dictionary<string, object>>();
-                var context = SocketInitContext(paramData);
+                SocketInitContext(paramData);
                 var YGDocPropID = ObjectBase.Convert2Int64(paramData.GetValueByKey("YGDocPropID"));
                 return DocProptypeBLL.GetItem(YGDocPropID);
             }
@@ -511,7 +511,7 @@ namespace Meltalix.LorriRia.Document.Service
             try
             {
                 var paramData = request.ParseData<Dictionary<string, object>>();
-                var context = SocketInitContext(paramData);
+                SocketInitContext(paramData);
                 var TenantID = ObjectBase.Convert2Int64(paramData.GetValueByKey("TenantID"));
                 return SocketResponse.SuccessResponse(DocProptypeBLL.GetItems(TenantID));
             }

@@ -35,7 +35,7 @@ namespace Meltalix.LorriRia.Document.Service.Repository
                 CreatBySPUserName = AppContext.CurrentUserInfo.YGUISPAccount,
                 YGDocSPGUID = YGDocSPGUID
             };
-            ((CommonModel)docFavorites).TenantID = AppContext.Tenant.MerchantKey;
+            docFavorites.TenantID = AppContext.Tenant.MerchantKey;
             return DocFavoritesDal.Insert(docFavorites);
         }
         /// <summary>
@@ -58,9 +58,9 @@ namespace Meltalix.LorriRia.Document.Service.Repository
         /// <param name="currentIndex"></param>
         /// <param name="pageSize"></param>
         /// <returns></returns>
-        public static List<Meltalix.LorriRia.Document.Model.DocInfo_ViewModel_MyFavorites> DocFavGetMyFav(long tenantID, long userID, int currentIndex, int pageSize)
+        public static List<DocInfo_ViewModel_MyFavorites> DocFavGetMyFav(long tenantID, long userID, int currentIndex, int pageSize)
         {
-            return Meltalix.LorriRia.Document.Model.DocInfo_ViewModel_MyFavorites.GetListByFavoritesModelList(DocFavoritesDal.DocFavGetMyFav(tenantID, userID, currentIndex, pageSize));
+            return DocInfo_ViewModel_MyFavorites.GetListByFavoritesModelList(DocFavoritesDal.DocFavGetMyFav(tenantID, userID, currentIndex, pageSize));
         }
     }
 }

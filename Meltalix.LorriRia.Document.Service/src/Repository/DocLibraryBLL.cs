@@ -125,7 +125,7 @@ namespace Meltalix.LorriRia.Document.Service.Repository
         {
             string docProps = "";
             // A null, empty or "0" property ID means no property filter, and docProps stays empty.
-            if (YGDocPropID != null && !YGDocPropID.Equals(string.Empty) && !(YGDocPropID.ToString().Trim().Equals("0")))
+            if (YGDocPropID != null && !YGDocPropID.Equals(string.Empty) && !(YGDocPropID.Trim().Equals("0")))
             {
                 docProps = YGDocPropID;
                 var allProptype = DocProptypeDal.SelectAll(TenantID);
@@ -133,7 +133,7 @@ namespace Meltalix.LorriRia.Document.Service.Repository
                 if (allProptype.Count > 0)
                 {
                     // Throws if YGDocPropID is not a number.
-                    long pID = long.Parse(YGDocPropID.ToString());
+                    long pID = long.Parse(YGDocPropID);
                     //子集
                     List<long> lastIDS = new List<long>() { pID };  //第一步保存参数ID
                     while (lastIDS.Count() > 0)

@@ -87,24 +87,21 @@ namespace Meltalix.LorriRia.Document.Service.Persistence.Dal
                     new MySqlParameter("@_ID", model.ID),
                     new MySqlParameter("@_YGDocSPGUID", model.YGDocSPGUID),
                     };
-            var intResult = MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, Proc.DocFavorites.LorriRia_Document_DocFav_Add, sqlParam);
             // Success means the procedure reported at least one affected row.
-            return intResult > 0;
+            return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, Proc.DocFavorites.LorriRia_Document_DocFav_Add, sqlParam) > 0;
         }
 
         /// <summary>
         /// 取消收藏
         /// </summary>
         /// <returns></returns>
-        public static bool Delete(string ID, long TenantID)
+        public static bool Delete(string YGDocSPGUID, long TenantID)
         {
-            // The ID argument is sent as the document SP GUID, not as a favourite record ID.
             MySqlParameter[] sqlParam = {
-                    new MySqlParameter("@_YGDocSPGUID", ID),
+                    new MySqlParameter("@_YGDocSPGUID", YGDocSPGUID),
                     new MySqlParameter("@_TenantID", TenantID),
                     };
-            var intResult = MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, Proc.DocFavorites.LorriRia_Document_DocFav_Del, sqlParam);
-            return intResult > 0;
+            return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, Proc.DocFavorites.LorriRia_Document_DocFav_Del, sqlParam) > 0;
         }
 
 

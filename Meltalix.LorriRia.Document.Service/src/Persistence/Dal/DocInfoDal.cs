@@ -80,16 +80,16 @@ namespace Meltalix.LorriRia.Document.Service.Persistence.Dal
         /// 数据还原
         /// </summary>
         /// <param name="tenantID"></param>
-        /// <param name="guid"></param>
+        /// <param name="YGDocIDList"></param>
         /// <returns></returns>
-        public static bool RestoreRecycleItems(long tenantID,string guid)
+        public static bool RestoreRecycleItems(long tenantID,string YGDocIDList)
         {
-            // Restoring works on the same GUID and tenant pair as renaming. The result follows the
-            // same rule: false when no row changed.
+            // Restoring works on a comma list of document IDs within the tenant. The result follows
+            // the same rule as renaming: false when no row changed.
             MySqlParameter[] parameters = new MySqlParameter[]
             {
                 new MySqlParameter("@_TenantID", tenantID),
-                new MySqlParameter("@_YGDocSPGUID", guid),
+                new MySqlParameter("@_YGDocSPGUID", YGDocIDList),
             };
             return MeltalixMySqlHelper.ExecuteNonQuery(ConnectionManager.GetWriteDBConn(), CommandType.StoredProcedure, Proc.DocInfo.RestoreRecycle, parameters) > 0;
         }
