@@ -251,7 +251,7 @@ namespace Meltalix.LorriRia.Document.ServiceClient
  
          /// <summary>
          /// Sends exactly the same field set as DocLibraryInsertAsync. The two differ only in the
-         /// method name on line 224, so a field added to one should normally be added to the other.
+         /// method name, so a field added to one should normally be added to the other.
          /// </summary>
          public static Task<SocketResponse> DocLibraryUpdateAsync( Int64 TenantID , Int64 UserID , String AppKey, Int32 IsIcon , String YGDocLibCapacity , String YGDocLibDesc , String YGDocLibFileSizeControl , String YGDocLibGUID , Int64 YGDocLibID , String YGDocLibImage , String YGDocLibManager , String YGDocLibName , String YGDocLibPath , String YGDocLibStaticName , String YGDocLibType , Int64 YGDocPropID , object libOwners )
         {

@@ -55,7 +55,7 @@ namespace Meltalix.LorriRia.Document.Web.Common
             }
             else
             {
-                Organization organization = Meltalix.LorriRia.Identity.DefaultContext.GetIdentityService(_context).GetOrganizationByID(organizationID, true);
+                Organization organization = DefaultContext.GetIdentityService(_context).GetOrganizationByID(organizationID, true);
 
                 // Null results aren't cached, so a missing organisation is looked up again on
                 // every call.
@@ -119,7 +119,7 @@ namespace Meltalix.LorriRia.Document.Web.Common
             if (request.Headers.TryGetValues(SecretName, out values))
             {
                 // A header that is present but blank falls through to the query string check.
-                target = values == null ? null : System.Linq.Enumerable.FirstOrDefault(values);
+                target = values == null ? null : values.FirstOrDefault();
             }
             if (string.IsNullOrWhiteSpace(target))
             {
@@ -128,7 +128,7 @@ namespace Meltalix.LorriRia.Document.Web.Common
                 {
                     // The query key is matched without regard to case, and the first value that
                     // matches wins.
-                    target = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.Select(System.Linq.Enumerable.Where(query, q => string.Compare(q.Key, SecretName, true) == 0), q => q.Value));
+                    target = query.Where(q => string.Compare(q.Key, SecretName, true) == 0).Select(q => q.Value).FirstOrDefault();
                 }
             }
             return target;

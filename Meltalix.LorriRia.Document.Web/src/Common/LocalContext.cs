@@ -1,5 +1,6 @@
 using Meltalix.LorriRia.Context;
 using System;
+using System.Collections.Generic;
 using System.Net.Http;
 using System.Linq;
 using System.Collections.Specialized;
@@ -34,7 +35,6 @@ namespace Meltalix.LorriRia.Document.Web.Common
             IAppContext appContext;
             try
             {
-                appContext = null;
                 if (string.IsNullOrEmpty(SecretParamater))
                 {
                     NameValueCollection configAppSetting = ConfigurationManager.AppSettings;
@@ -64,19 +64,18 @@ namespace Meltalix.LorriRia.Document.Web.Common
         private static string GetHeaderByKey(HttpRequestMessage request, string SecretName)
         {
             string SecretParamater = null;
-            System.Collections.Generic.IEnumerable<string> valuesAS;
+            IEnumerable<string> values;
             //从Header中尝试获取值
-            if (request.Headers.TryGetValues(SecretName, out valuesAS))
+            if (request.Headers.TryGetValues(SecretName, out values))
             {
-                SecretParamater = valuesAS != null ?
-                    valuesAS.FirstOrDefault() : null;
+                SecretParamater = values != null ?
+                    values.FirstOrDefault() : null;
             }
 
             //如果获取不到则从Query中获取值
             if (string.IsNullOrWhiteSpace(SecretParamater))
             {
-                System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, string>> paramterLists;
-                paramterLists = request.GetQueryNameValuePairs();
+                IEnumerable<KeyValuePair<string, string>> paramterLists = request.GetQueryNameValuePairs();
                 if (paramterLists != null)
                 {
                     if (paramterLists.Count() > 0)

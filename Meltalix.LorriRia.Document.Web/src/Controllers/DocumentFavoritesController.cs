@@ -50,7 +50,7 @@ namespace Meltalix.LorriRia.Document.Web.Controllers
         {
             // The GUID is read from the query string, not from the body, and a missing value is
             // sent on as an empty string.
-            string YGDocSPGUID = System.Web.HttpContext.Current.Request.QueryString["YGDocSPGUID"] ?? string.Empty;
+            string YGDocSPGUID = HttpContext.Current.Request.QueryString["YGDocSPGUID"] ?? string.Empty;
 
             SocketResponse socketResponse = SocketClient.DocFavoritesDelete(
                 TenantID,
