@@ -14,7 +14,7 @@ namespace Meltalix.LorriRia.Document.Service.Repository
         private string fileName; //文件名
         private string filepath; //新建文件时的路径
         private IWorkbook workbook;//工作薄
-        private System.IO.Stream fs;//文件流
+        private Stream fs;//文件流
         private bool disposed;//是否释放
         public ExcelHelper(string filepath, string fileName, string filebase)
         {   
@@ -29,7 +29,7 @@ namespace Meltalix.LorriRia.Document.Service.Repository
         /// <param name="sheetName">要导入的excel的sheet的名称</param>
         /// <param name="isColumnWritten">DataTable的列名是否要导入</param> 
         /// <returns>文件名</returns>
-        public string DataTableToExcel(System.Data.DataTable data, string sheetName, bool isColumnWritten)
+        public string DataTableToExcel(DataTable data, string sheetName, bool isColumnWritten)
         {
             int i = 0;
             int j = 0;
@@ -88,19 +88,19 @@ namespace Meltalix.LorriRia.Document.Service.Repository
         public DataTable ExcelToDataTable(string sheetName, bool isFirstRowColumn)
         {
             ISheet sheet = null;
-            System.Data.DataTable data = new System.Data.DataTable();
+            DataTable data = new DataTable();
             int startRow = 0;
             try
             {  
                 var client = new WebClient();
-                client.Credentials = System.Net.CredentialCache.DefaultCredentials;
+                client.Credentials = CredentialCache.DefaultCredentials;
                 fs = client.OpenRead(filepath);
                 if (filepath.IndexOf(".xlsx") > 0) // 2007版本
                     workbook = new XSSFWorkbook(fs);
                 else if (filepath.IndexOf(".xls") > 0) // 2003版本
                     workbook = new HSSFWorkbook(fs);
                 else                    
-                    workbook = new NPOI.XSSF.UserModel.XSSFWorkbook(fs); 
+                    workbook = new XSSFWorkbook(fs); 
 
                 if (sheetName != null)
                 {
@@ -165,7 +165,7 @@ namespace Meltalix.LorriRia.Document.Service.Repository
             catch (Exception ex)
             {
                 log.ErrorFormat(ex, "出错了！");
-                System.Console.WriteLine("Exception: " + ex.Message);
+                Console.WriteLine("Exception: " + ex.Message);
                 return null;
             }
         }

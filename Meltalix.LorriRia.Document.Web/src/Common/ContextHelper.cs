@@ -13,16 +13,16 @@ namespace Meltalix.LorriRia.Document.Web.Common
     /// </summary>
     public class ContextHelper
     {
-        /// <summary>
-        /// Each instance keeps its own user and organisation caches, so lookups are remembered for
-        /// the life of one helper only.
-        /// </summary>
         private static LogHelper log = LogHelper.GetLogger(typeof(ContextHelper));
         /// <summary>
         /// AppKey
         /// </summary>
         public const string AppKey = "LorriRiaSettings";
         IAppContext _context = null;
+        /// <summary>
+        /// Each instance keeps its own user and organisation caches, so lookups are remembered for
+        /// the life of one helper only.
+        /// </summary>
         Dictionary<long, UserInfo> _userDict = new Dictionary<long, UserInfo>();
         Dictionary<long, Organization> _organizationDict = new Dictionary<long, Organization>();
         
