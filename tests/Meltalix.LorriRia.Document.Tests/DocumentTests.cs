@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Meltalix.LorriRia.Document.Tests
 {
-    /// <summary>Jobs 1 to 8: documents and the recycle bin.</summary>
+    /// <summary>Documents and the recycle bin.</summary>
     public class DocumentTests : Api
     {
         static string[] Guids(JArray rows) => rows.Select(r => (string)r["YGDocSPGUID"]).OrderBy(g => g).ToArray();

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Meltalix.LorriRia.Document.Tests
 {
-    /// <summary>Jobs 19 to 22: favourites.</summary>
+    /// <summary>Favourites.</summary>
     public class FavouriteTests : Api
     {
         static void Favour(string guid, string token = null) => Ok("YunGalaxyDocFavorites/Item", new { YGDocSPGUID = guid }, token);

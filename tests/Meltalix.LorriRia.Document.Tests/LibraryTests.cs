@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Meltalix.LorriRia.Document.Tests
 {
-    /// <summary>Jobs 9 to 18, 27 and 28: libraries, their owners and property types.</summary>
+    /// <summary>Libraries, their owners and property types.</summary>
     public class LibraryTests : Api
     {
         static long AddType(string name, long parent = 0, string token = null)

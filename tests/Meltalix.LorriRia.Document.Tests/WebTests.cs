@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Meltalix.LorriRia.Document.Tests
 {
-    /// <summary>Jobs 23 to 26: sign-in, the admin check, errors and the API description.</summary>
+    /// <summary>Sign-in, the admin check, errors and the API description.</summary>
     public class WebTests : Api
     {
         [Fact]
